@@ -113,10 +113,10 @@ public sealed class SensorChartPanel : SensorChartBase
         color1 = ColorParser.Parse(calProps.GetValue("graphics", "backgroundPath", "defaultValue"));
         color2 = ColorParser.Parse(calProps.GetValue("graphics", "backgroundPath", "defaultValue2"));
 
-        string imagePath = System.Windows.Forms.Application.StartupPath + "\\" + calProps.GetValue("graphics", "backgroundPath", "defaultValue3");
+        string imagePath = System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar + calProps.GetValue("graphics", "backgroundPath", "defaultValue3");
         if (ColorParser.ImageExists(imagePath, calProps.GetValue("graphics", "backgroundPath", "defaultValue5")))
         {
-            background.SetImage(new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + "\\" + calProps.GetValue("graphics", "backgroundPath", "defaultValue3")));
+            background.SetImage(new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar + calProps.GetValue("graphics", "backgroundPath", "defaultValue3")));
             background.SetGradient(color1, color2);
             background.SetShadow(Convert.ToInt32(calProps.GetValue("graphics", "backgroundPath", "defaultValue4")));
             background.SetTransparent(true);
@@ -186,7 +186,7 @@ public sealed class SensorChartPanel : SensorChartBase
 		// SetTitles
 		for (int i = 0; i < 4; i++)
 		{
-			firstLine[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", defaultFormat) + " (" + (i + 1).ToString();
+			firstLine[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", defaultFormat) + " (" + (i + 1).ToString() + ")";
 			firstLine[i * 3 + 1].ShowInLegend = false;
 			firstLine[i * 3 + 2].ShowInLegend = false;
 		}

@@ -22,7 +22,7 @@ internal sealed class StyledTabControl : TabControl
 
 	public StyledTabControl()
 	{
-
+		this.SetStyle(ControlStyles.UserPaint, true);
 	}
 
 	// Protected Methods

@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Steema.TeeChart;
+using Steema.TeeChart.Styles;
+
+/// <summary>
+/// Base of the temperature chart (SensorChartForm) and the sensor chart (SensorChartPanel): the
+/// chart, filling the control, its context menu, the sensor list beside it and the plotting state.
+/// The two charts name the same state differently, so each member has a second name that forwards
+/// to the first.
+/// </summary>
+public class SensorChartBase : UserControl
+{
+    public TChart graph = new TChart();
+    public TranslationSource cal;
+    public TranslationSource calProps;
+    public TranslationSource translations;
+    public string defaultFormat = string.Empty;
+    public string bottomAxisFormat = string.Empty;
+    public Axis customScale = new Axis();
+    public List<Series> chartLinesCollection = new List<Series>();
+    public List<Series> ExtraSeries = new List<Series>();
+    public bool _isGraphDisplayedInRealTime;
+    public bool _graphPaused;
+    public bool _isGraphShownFromLog;
+    public bool _initialPacket = true;
+    public DateTime _plottingStartedAt;
+    public DateTime _now;
+    public double actualTime;
+    public bool _graphUseDefaultTimeScale;
+    public bool _showPressure;
+    public string backgroundInfo = string.Empty;
+    public ChartBackground background;
+    public System.Windows.Forms.Timer UpdateTimer = new System.Windows.Forms.Timer();
+    public CheckedListBox sensorsCbx = new CheckedListBox();
+    public ToolStripMenuItem ExtraSeriesMenuItem = new ToolStripMenuItem("Show state lines");
+    private ToolStripMenuItem followNewestMenuItem = new ToolStripMenuItem("Follow newest");
+
+    public SensorChartBase()
+    {
+        background = new ChartBackground(graph);
+        graph.Dock = DockStyle.Fill;
+        ExtraSeriesMenuItem.Click += delegate { ToggleLegendLayout(); };
+        followNewestMenuItem.CheckOnClick = true;
+        followNewestMenuItem.Checked = true;
+        graph.ContextMenuStrip = new ContextMenuStrip();
+        graph.ContextMenuStrip.Items.AddRange(new ToolStripItem[] { ExtraSeriesMenuItem, followNewestMenuItem });
+        sensorsCbx.Dock = DockStyle.Right;
+        sensorsCbx.CheckOnClick = true;
+        sensorsCbx.Enabled = false;
+        sensorsCbx.Items.AddRange(new object[] { "Sensor 1", "Sensor 2", "Sensor 3", "Sensor 4" });
+        // Only the first sensor's lines start visible in the sensor chart.
+        sensorsCbx.SetItemChecked(0, true);
+        sensorsCbx.ItemCheck += new ItemCheckEventHandler(OnSensorCheck);
+        UpdateTimer.Interval = 250;
+        UpdateTimer.Tick += delegate { graph.Invalidate(); };
+        Controls.Add(graph);
+        Controls.Add(sensorsCbx);
+    }
+
+    public TChart Chart { get { return graph; } }
+    public TranslationSource SettingsReader { get { return cal; } set { cal = value; } }
+    public TranslationSource AlternateSettingsReader { get { return calProps; } set { calProps = value; } }
+    public TranslationSource ResourceTextReader { get { return translations; } set { translations = value; } }
+    public string Language { get { return defaultFormat; } set { defaultFormat = value; } }
+    public string TimeUnitText { get { return bottomAxisFormat; } set { bottomAxisFormat = value; } }
+    public Axis ExtraAxis { get { return customScale; } }
+    public List<Series> MainSeries { get { return chartLinesCollection; } }
+    public bool SeriesReady { get { return _isGraphDisplayedInRealTime; } set { _isGraphDisplayedInRealTime = value; } }
+    public bool IsStopped { get { return _graphPaused; } set { _graphPaused = value; } }
+    public bool IsPaused { get { return _isGraphShownFromLog; } set { _isGraphShownFromLog = value; } }
+    public bool IsFirstSample { get { return _initialPacket; } set { _initialPacket = value; } }
+    public DateTime StartTime { get { return _plottingStartedAt; } set { _plottingStartedAt = value; } }
+    public DateTime LastSampleTime { get { return _now; } set { _now = value; } }
+    public double ElapsedSeconds { get { return actualTime; } set { actualTime = value; } }
+    public bool UsePacketIndex { get { return _graphUseDefaultTimeScale; } set { _graphUseDefaultTimeScale = value; } }
+    public bool ExtraSeriesVisible { get { return _showPressure; } set { _showPressure = value; } }
+    public string BackgroundSetting { get { return backgroundInfo; } set { backgroundInfo = value; } }
+    public ChartBackground ChartBackground { get { return background; } }
+
+    /// <summary>Shows or hides the extra lines; the charts that have more to move override it.</summary>
+    public virtual void ToggleLegendLayout()
+    {
+        _showPressure = !_showPressure;
+        ExtraSeriesMenuItem.Checked = _showPressure;
+    }
+
+    /// <summary>The state of the menu's "follow newest" item.</summary>
+    public bool Checkbox()
+    {
+        return followNewestMenuItem.Checked;
+    }
+
+    public bool ShouldScroll()
+    {
+        return Checkbox();
+    }
+
+    /// <summary>Fits the bottom axis to the plotted points, so the newest one stands at its right end.</summary>
+    public void lfpopup()
+    {
+        double first = double.MaxValue;
+        double newest = double.MinValue;
+        foreach (Series series in graph.Series)
+        {
+            if (series.Count > 0)
+            {
+                first = Math.Min(first, series.MinXValue());
+                newest = Math.Max(newest, series.MaxXValue());
+            }
+        }
+        if (newest > first)
+        {
+            graph.Axes.Bottom.SetMinMax(first, newest);
+        }
+    }
+
+    public void ScrollToEnd()
+    {
+        lfpopup();
+    }
+
+    private void OnSensorCheck(object sender, ItemCheckEventArgs e)
+    {
+        bool[] visible = new bool[4];
+        for (int i = 0; i < 4; i++)
+        {
+            visible[i] = (i == e.Index) ? (e.NewValue == CheckState.Checked) : sensorsCbx.GetItemChecked(i);
+        }
+        SensorChartPanel panel = this as SensorChartPanel;
+        if (panel != null)
+        {
+            panel.SetSeriesVisible(visible);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+/// <summary>Base of the settings pages.</summary>
+public class SettingsControlBase : UserControl
+{
+}
