@@ -43,6 +43,7 @@ public class ProcessLauncherTests
     [Fact]
     public void WithoutTheKeyOrWithAnEmptyPathTheLauncherIsNotConfigured()
     {
+        Registry.CurrentUser.DeleteSubKeyTree(Key, false);
         Assert.False(new ProcessLauncher().IsConfigured);
 
         Configure(string.Empty, Path.GetTempPath());
