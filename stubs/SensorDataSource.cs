@@ -1,8 +1,6 @@
 // Stand-in for the device's live readings: replays a readings file, one SensorSample a line, each
 // after its own interval. Line format (README):
 // interval ms;sample number;temperature;first limit;second limit;auxiliary value;auxiliary first limit;auxiliary second limit;state (0 or 1)
-using System.Globalization;
-
 public sealed class SensorDataSource : DeviceEvents
 {
     public event DeviceEventHandler DataReceived;

@@ -42,7 +42,7 @@ public sealed class SensorDevice : DeviceEvents
         memory.conv.onDelay[channel] = onDelay / 10.0;
         memory.conv.offDelay[channel] = offDelay / 10.0;
         memory.conv.outLogic[channel] = logic != 0;
-        memory.outLogic[channel] = logic;
+        memory.ConvertedToRawData();
         memory.paramNr = (ushort)channel;
         StatusMessage confirmation = new StatusMessage();
         confirmation.Code = 160;
