@@ -6,7 +6,8 @@ using Steema.TeeChart.Styles;
 
 /// <summary>
 /// Base of the temperature chart (SensorChartForm) and the sensor chart (SensorChartPanel): the
-/// chart, filling the control, its context menu, the sensor list beside it and the plotting state.
+/// chart, filling the control, its context menu, the sensor list (shown by the sensor chart only)
+/// and the plotting state.
 /// The two charts name the same state differently, so each member has a second name that forwards
 /// to the first.
 /// </summary>
@@ -56,7 +57,6 @@ public class SensorChartBase : UserControl
         UpdateTimer.Interval = 250;
         UpdateTimer.Tick += delegate { graph.Invalidate(); };
         Controls.Add(graph);
-        Controls.Add(sensorsCbx);
     }
 
     public TChart Chart { get { return graph; } }

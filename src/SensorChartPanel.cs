@@ -18,6 +18,7 @@ public sealed class SensorChartPanel : SensorChartBase
 	public SensorChartPanel()
 	{
 		this.InitializeComponent();
+		Controls.Add(sensorsCbx);
 	}
 
 	~SensorChartPanel()

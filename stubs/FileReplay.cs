@@ -1,5 +1,6 @@
 // Part of the device stand-ins (SensorDataSource, LogFilesModel): replays a file one line at a
 // time, each line's packet raised after the interval that the packet carries, on a WinForms timer.
+// At the end of the file it starts over at the first line, so packets keep coming, as from a device.
 // Every line starts with "interval in ms;sample number;", its other fields are the packet's own.
 using System;
 using System.Globalization;
@@ -30,11 +31,12 @@ internal sealed class FileReplay
 
     private void ScheduleNext()
     {
-        if (next >= lines.Length)
+        if (lines.Length == 0)
         {
             return;
         }
-        string[] fields = lines[next++].Split(';');
+        string[] fields = lines[next].Split(';');
+        next = (next + 1) % lines.Length;
         pending = parse(fields);
         pending.hexDataPacket = new HexDataPacket();
         pending.hexDataPacket.interval = int.Parse(fields[0], CultureInfo.InvariantCulture);

@@ -1,5 +1,6 @@
 // Stand-in for the device's packet log: replays a packets file, one packet a line, each after its
-// interval. Line formats (README), four comma-separated values a group:
+// interval, starting over at the end of the file. Line formats (README), four comma-separated
+// values a group:
 // interval ms;sample number;hex;sensor values 1;sensor values 2;sensor values 3;step states;check flags (0 or 1)
 // interval ms;sample number;types;sensor types
 public sealed class LogFilesModel : DeviceEvents

@@ -1,5 +1,5 @@
 // Stand-in for the device's live readings: replays a readings file, one SensorSample a line, each
-// after its own interval. Line format (README):
+// after its own interval, starting over at the end of the file. Line format (README):
 // interval ms;sample number;temperature;first limit;second limit;auxiliary value;auxiliary first limit;auxiliary second limit;state (0 or 1)
 public sealed class SensorDataSource : DeviceEvents
 {
