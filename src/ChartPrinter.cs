@@ -38,7 +38,9 @@ public sealed class ChartPrinter
             pageSetupDialog.EnableMetric = true;
             pageSetupDialog.Document = printDialog.Document;
             this.printDocument.Print();
+            pageSetupDialog.Dispose();
         }
+        printDialog.Dispose();
     }
 
     private void OnPrintPage(object sender, PrintPageEventArgs e)
@@ -56,7 +58,10 @@ public sealed class ChartPrinter
         System.Drawing.RectangleF layoutRectangle = System.Drawing.RectangleF.FromLTRB(left, top, (float)e.MarginBounds.Right, (float)e.MarginBounds.Bottom);
         // Draw returns true when all remaining text fits; otherwise another page is requested and
         // drawing continues there.
-        if (this.reportLayout.Draw(e.Graphics, e.PageSettings.PrinterSettings.CreateMeasurementGraphics(), layoutRectangle, Brushes.Black))
+        Graphics measurementGraphics = e.PageSettings.PrinterSettings.CreateMeasurementGraphics();
+        bool allDrawn = this.reportLayout.Draw(e.Graphics, measurementGraphics, layoutRectangle, Brushes.Black);
+        measurementGraphics.Dispose();
+        if (allDrawn)
         {
             e.HasMorePages = false;
             this.pageCounter = 0;

@@ -11,7 +11,7 @@ internal sealed class CodeParser
     /// </summary>
     public byte ParseCode(string unit)
     {
-        switch (unit.ToLower())
+        switch (unit.ToLowerInvariant())
         {
             case "":
                 return 0;

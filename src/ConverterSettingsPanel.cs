@@ -71,7 +71,10 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     #region Termination code
     ~ConverterSettingsPanel()
     {
-        timerSetSensorCollect.Enabled = false;
+        if (timerSetSensorCollect != null)
+        {
+            timerSetSensorCollect.Enabled = false;
+        }
         if (inDb != null)
         {
             inDb.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
@@ -91,8 +94,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     }
 
     /// <summary>
-    /// Must run before a write: the write handler and the finalizer both use these timers without
-    /// checking for null.
+    /// Must run before a write: the write handler uses these timers without checking for null.
     /// </summary>
     public void CreateTimers()
     {
@@ -326,7 +328,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// </summary>
     private void readData(object par1, EventArgs par2)
     {
-        string msg = Texts.findTranslation("SensCass", "Writing", LanguageCode);
+        string msg = Texts.findTranslation("SensCass", "Reading", LanguageCode);
         timerChangeFlag = true;
         this.waitingMsgBox = new ProgressDialog();
         this.waitingMsgBox.setDisplayMsg(msg + "   ");
@@ -390,8 +392,8 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     #region Private Methods
     /// <summary>
     /// Returns true only for a number within min..max inclusive. Empty or non-numeric text and
-    /// values out of range turn the box OrangeRed and return false. The message says "mm" for every
-    /// field, whatever its unit.
+    /// values out of range turn the box OrangeRed and return false. The message names the field's
+    /// unit, % or sec.
     /// </summary>
     public bool ValidateRange(TextBox text, double min, double max, bool displayMessage)
     {
@@ -411,7 +413,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
                     {
                         ColorParser.displayMessageFromString(Texts.findTranslation("General", "MustBeBetween", LanguageCode) +
                             "\t " + String.Format("{0}", min) +
-                            "\t " + String.Format("{0}", max) + "(" + "mm" + ")"
+                            "\t " + String.Format("{0}", max) + "(" + (text == OnDelayBox || text == OffDelayBox ? labelUnitTopDelay.Text : labelUnitClosing.Text) + ")"
                             );
                     }
                     text.BackColor = Color.OrangeRed;
@@ -523,7 +525,9 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
             nrTimeCounter = 0;
             validateSensorData();
             updateTimer.Enabled = true;
-            timerChangeFlag = true;
+            // Polling must not refill the boxes before the device confirms, or the retries would
+            // resend its old values; the confirmation sets the flag again.
+            timerChangeFlag = false;
             return;
         }
         MessageBox.Show(Texts.findTranslation("General", "MustBeANumber", LanguageCode));
@@ -558,7 +562,8 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
             // 2.5 s becomes 25. Convert.ToUInt32 rounds to nearest even, so 0.25 s gives 2.
             uint CapDelayOn = Convert.ToUInt32(Convert.ToDouble(OnDelayBox.Text) * 10);
             uint CapDelayOff = Convert.ToUInt32(Convert.ToDouble(OffDelayBox.Text) * 10);
-            uint LogicOpen = Convert.ToUInt32(OutLogicBox.SelectedIndex);
+            // With no entry selected (-1) the first entry, closing, is sent.
+            uint LogicOpen = Convert.ToUInt32(Math.Max(0, OutLogicBox.SelectedIndex));
 
             // In normal mode the values go straight to the device. In advanced mode they are
             // stored into ActiveParams and handed to ApplyCallback instead.
@@ -609,6 +614,15 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         if (disposing && (components != null))
         {
             components.Dispose();
+        }
+        if (disposing && inDb != null)
+        {
+            inDb.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
+        }
+        if (disposing && updateTimer != null)
+        {
+            updateTimer.Dispose();
+            timerSetSensorCollect.Dispose();
         }
         base.Dispose(disposing);
     }

@@ -62,9 +62,11 @@ public sealed class ProcessLauncher
 
         if (process.HasExited)
         {
+            process.Dispose();
             return false;
         }
 
+        process.Dispose();
         return true;
     }
 }

@@ -26,6 +26,10 @@ public sealed class SensorChartForm : SensorChartBase
         {
             this.components.Dispose();
         }
+        if (disposing && (this.dataSource != null))
+        {
+            this.dataSource.DataReceived -= new DeviceEvents.DeviceEventHandler(this.QueueSensorData);
+        }
         base.Dispose(disposing);
     }
 
@@ -63,17 +67,20 @@ public sealed class SensorChartForm : SensorChartBase
     }
 
     /// <summary>
-    /// Detaches from the data source's event; this runs only when the finalizer runs, and throws if
-    /// BindDataSource was never called because dataSource is still null.
+    /// Detaches from the data source's event, as Dispose does; there is nothing to detach if
+    /// BindDataSource was never called.
     /// </summary>
     ~SensorChartForm()
     {
-        this.dataSource.DataReceived -= new DeviceEvents.DeviceEventHandler(this.QueueSensorData);
+        if (this.dataSource != null)
+        {
+            this.dataSource.DataReceived -= new DeviceEvents.DeviceEventHandler(this.QueueSensorData);
+        }
     }
 
     /// <summary>
-    /// Subscribes QueueSensorData to the source; calling this twice adds a second handler, and the
-    /// finalizer only detaches from the most recently bound source.
+    /// Subscribes QueueSensorData to the source; calling this twice adds a second handler, and
+    /// Dispose and the finalizer only detach from the most recently bound source.
     /// </summary>
     public void BindDataSource(SensorDataSource source)
     {
@@ -197,13 +204,14 @@ public sealed class SensorChartForm : SensorChartBase
     }
 
     /// <summary>
-    /// Clears all series and rebuilds seven lines. Custom axes are added to Chart.Axes.Custom on
-    /// every call, so repeated calls may add the same axis objects again.
+    /// Clears all series and custom axes and rebuilds seven lines and their three custom axes.
     /// </summary>
     public void BuildSeries()
     {
         this.Chart.Series.Clear();
         this.MainSeries.Clear();
+        this.ExtraSeries.Clear();
+        this.Chart.Axes.Custom.Clear();
         FastLine thisIsTempSeriesOfTempMotor = new FastLine();
         FastLine thisIsTempSeriesOfTempStabilityCard = new FastLine();
         FastLine thisIsTempSeriesOfTempPc = new FastLine();

@@ -27,6 +27,10 @@ public sealed class SensorChartPanel : SensorChartBase
 
 	public void BindSource(LogFilesModel source)
 	{
+		if (fpga != null)
+		{
+			fpga.PacketProcessed -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
+		}
 		this.fpga = source;
 		fpga.PacketProcessed += new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
 	}
@@ -137,13 +141,14 @@ public sealed class SensorChartPanel : SensorChartBase
 	}
 
 	/// <summary>
-	/// Rebuilds every series. The order of adding sets the indexes that AddDataPacket and
+	/// Rebuilds every series and the custom axis. The order of adding sets the indexes that AddDataPacket and
 	/// SetSeriesVisible depend on.
 	/// </summary>
 	public void ResetSeries()
 	{
 		graph.Series.Clear();
         chartLinesCollection.Clear();
+		graph.Axes.Custom.Clear();
 
 		FastLine zoomLine = new FastLine();
 		FastLine switchLine = new FastLine();
@@ -355,6 +360,10 @@ public sealed class SensorChartPanel : SensorChartBase
 		if (disposing && (components != null))
 		{
 			components.Dispose();
+		}
+		if (disposing && fpga != null)
+		{
+			fpga.PacketProcessed -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
 		}
 		base.Dispose(disposing);
 	}

@@ -195,6 +195,7 @@ internal sealed class StyledTabControl : TabControl
 			pe.Graphics.ResetTransform();
 		}
 		brush.Dispose();
+		stringFormat.Dispose();
 	}
 
 	/// <summary>
@@ -281,7 +282,7 @@ internal sealed class StyledTabControl : TabControl
 	private struct NmHeader
 	{
 		public System.IntPtr HwndFrom;
-		public uint IdFrom;
+		public System.UIntPtr IdFrom;
 		public int Code;
 		public override string ToString()
 		{

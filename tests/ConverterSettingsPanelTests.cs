@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -129,6 +130,15 @@ public class ConverterSettingsPanelTests
             Assert.Equal(0, stored.paramNr);
             Assert.Equal(new[] { 43.0, 30.0, 2.5, 0.4 }, new[] { stored.conv.onCapValue[0], stored.conv.offCapValue[0], stored.conv.onDelay[0], stored.conv.offDelay[0] });
             Assert.Equal(1u, stored.outLogic[0]);
+
+            // Once a poll has refilled the boxes, a text refresh leaves no output entry selected,
+            // and a write then sends the first entry, closing.
+            panel.OnCapBox.Text = "";
+            Host.PumpUntil(() => panel.OnCapBox.Text == "43");
+            panel.RefreshTexts();
+            write.PerformClick();
+            Host.PumpUntil(() => write.Enabled);
+            Assert.Equal(0u, Download(device).outLogic[0]);
         }
     }
 
@@ -150,14 +160,23 @@ public class ConverterSettingsPanelTests
             panel.OutLogicBox.SelectedIndex = 1;
             Button write = Button(panel, "Writetosensor");
             write.PerformClick();
+            // Without the device's confirmation the write gives up after its retries, and the polls
+            // meanwhile leave the entered values in place.
+            Host.PumpUntil(() => write.Enabled);
 
             Assert.Equal(new object[] { (byte)4, panel.ActiveParams, device }, applied);
+            Assert.Equal(new[] { "80", "20", "3", "4" }, new[] { panel.OnCapBox.Text, panel.OffCapBox.Text, panel.OnDelayBox.Text, panel.OffDelayBox.Text });
             Assert.Equal(new[] { 80.0, 20.0, 3.0, 4.0 }, new[] { panel.ActiveParams.conv.onCapValue[1], panel.ActiveParams.conv.offCapValue[1], panel.ActiveParams.conv.onDelay[1], panel.ActiveParams.conv.offDelay[1] });
             Assert.Equal(new uint[] { 0, 1, 0 }, panel.ActiveParams.outLogic);
             Assert.Equal(0.0, Download(device).conv.onCapValue[1]);
-            // Without the device's confirmation the write gives up after its retries.
-            Host.PumpUntil(() => write.Enabled);
         }
+    }
+
+    [Fact]
+    public void APanelWhoseTimersWereNeverCreatedIsFinalizedWithoutError()
+    {
+        // Run directly: an exception on the finalizer thread would end the program.
+        typeof(ConverterSettingsPanel).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new ConverterSettingsPanel(), null);
     }
 
     [Fact]

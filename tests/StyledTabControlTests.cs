@@ -16,12 +16,13 @@ public class StyledTabControlTests
         Rectangle tab = tabs.GetTabRect(1);
         Cursor.Position = tabs.PointToScreen(new Point(tab.Left + tab.Width / 2, tab.Top + tab.Height / 2));
         Application.DoEvents();
-        IntPtr header = Marshal.AllocHGlobal(IntPtr.Size + 8);
+        // The native header: the sender's window and its id, both pointer-sized, then the code.
+        IntPtr header = Marshal.AllocHGlobal(3 * IntPtr.Size);
         try
         {
             Marshal.WriteIntPtr(header, tabs.Handle);
-            Marshal.WriteInt32(header, IntPtr.Size, 0);
-            Marshal.WriteInt32(header, IntPtr.Size + 4, -552);
+            Marshal.WriteIntPtr(header, IntPtr.Size, IntPtr.Zero);
+            Marshal.WriteInt32(header, 2 * IntPtr.Size, -552);
             object[] args = new object[] { Message.Create(tabs.Handle, 0x204E, IntPtr.Zero, header) };
             typeof(StyledTabControl).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, args);
             return ((Message)args[0]).Result;

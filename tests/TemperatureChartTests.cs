@@ -1,3 +1,4 @@
+using System.Reflection;
 using Xunit;
 
 public class TemperatureChartTests
@@ -20,6 +21,13 @@ public class TemperatureChartTests
         sample.hexDataPacket.samples = index;
         sample.Temperature = temperature;
         return sample;
+    }
+
+    [Fact]
+    public void AChartThatWasNeverBoundIsFinalizedWithoutError()
+    {
+        // Run directly: an exception on the finalizer thread would end the program.
+        typeof(SensorChartForm).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new SensorChartForm(), null);
     }
 
     [Fact]
