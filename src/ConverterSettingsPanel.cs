@@ -549,9 +549,10 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     {
         if (ValidateAll())
         {
-            // The selected index picks the channel: 0 and 1 are the relays and 2 the sensor entry.
-            // This call runs only after ValidateAll passes, so a failed check sends nothing.
-            uint chnr = (uint)ParamSelector.SelectedIndex;
+            // The selected index picks the channel: 0 and 1 are the relays and 2 the sensor entry,
+            // and with no entry selected (-1), the first. This call runs only after ValidateAll
+            // passes, so a failed check sends nothing.
+            uint chnr = (uint)Math.Max(0, ParamSelector.SelectedIndex);
 
             // The capacity points are rounded to whole numbers before sending, e.g. 42.6 becomes
             // 43. ValidateAll has already confined them to 1..100, so the uint conversion cannot

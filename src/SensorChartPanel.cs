@@ -141,8 +141,8 @@ public sealed class SensorChartPanel : SensorChartBase
 	}
 
 	/// <summary>
-	/// Rebuilds every series and the custom axis. The order of adding sets the indexes that AddDataPacket and
-	/// SetSeriesVisible depend on.
+	/// Rebuilds every series and the custom axis. The order of adding sets the indexes that
+	/// AddDataPacket and SetSeriesVisible depend on.
 	/// </summary>
 	public void ResetSeries()
 	{
