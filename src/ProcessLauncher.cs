@@ -5,12 +5,12 @@ public sealed class ProcessLauncher
     public bool IsConfigured;
     private string modeArgument;
 
-    public ProcessLauncher() //Constructor
+    public ProcessLauncher()
     {
-        if (w.yu(StringResolver.awx(174377058)))
+        if (RegistryReader.KeyExists(StringResolver.Get(174377058)))
         {
-            executablePath = w.yt(StringResolver.awx(174377058), StringResolver.awx(174376994));
-            workingDirectory = w.yt(StringResolver.awx(174377058), StringResolver.awx(174377428));
+            executablePath = RegistryReader.ReadValue(StringResolver.Get(174377058), StringResolver.Get(174376994));
+            workingDirectory = RegistryReader.ReadValue(StringResolver.Get(174377058), StringResolver.Get(174377428));
             // IsConfigured stays false when the saved path is empty.
             if (executablePath != string.Empty)
             {
@@ -25,28 +25,28 @@ public sealed class ProcessLauncher
 
     public void SetLaunchMode(string mode)
     {
-        if (mode == StringResolver.awx(174383298))
+        if (mode == StringResolver.Get(174383298))
         {
-            modeArgument = StringResolver.awx(174377414);
+            modeArgument = StringResolver.Get(174377414);
             return;
         }
-        if (mode == StringResolver.awx(174377457))
+        if (mode == StringResolver.Get(174377457))
         {
-            modeArgument = StringResolver.awx(174377448);
+            modeArgument = StringResolver.Get(174377448);
             return;
         }
         // An unrecognised mode gets the same argument as the first mode.
-        modeArgument = StringResolver.awx(174377414);
+        modeArgument = StringResolver.Get(174377414);
     }
 
     public bool Launch()
     {
         System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo(executablePath);
         processStartInfo.WorkingDirectory = workingDirectory;
-        processStartInfo.Arguments = StringResolver.awx(174390531);
+        processStartInfo.Arguments = StringResolver.Get(174390531);
         // If SetLaunchMode was never called, modeArgument is null and adds nothing here.
         processStartInfo.Arguments = processStartInfo.Arguments + modeArgument;
-        processStartInfo.Arguments = processStartInfo.Arguments + StringResolver.awx(174377443);
+        processStartInfo.Arguments = processStartInfo.Arguments + StringResolver.Get(174377443);
         processStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 
         System.Diagnostics.Process process = new System.Diagnostics.Process();

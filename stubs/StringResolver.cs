@@ -8,9 +8,4 @@ public static class StringResolver
     {
         return id.ToString(CultureInfo.InvariantCulture);
     }
-
-    public static string awx(int id)
-    {
-        return Get(id);
-    }
 }

@@ -1,10 +1,10 @@
 using Microsoft.Win32;
 
 /// <summary>Reads the current user's registry.</summary>
-internal static class w
+internal static class RegistryReader
 {
     /// <summary>Whether HKEY_CURRENT_USER\key exists.</summary>
-    public static bool yu(string key)
+    public static bool KeyExists(string key)
     {
         using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(key))
         {
@@ -13,7 +13,7 @@ internal static class w
     }
 
     /// <summary>The value under HKEY_CURRENT_USER\key as text, or an empty string when it is missing.</summary>
-    public static string yt(string key, string name)
+    public static string ReadValue(string key, string name)
     {
         using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(key))
         {
