@@ -28,7 +28,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     public ApplyParamsHandler ApplyCallback;
     public byte ApplyIndex;
     public bool IsAdvanced;
-    private SensorDevice inDb;
+    private SensorDevice device;
 
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.TableLayoutPanel tableLayoutPanelMain;
@@ -56,8 +56,8 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     private System.Windows.Forms.Label labelUnitTailDelay;
     private System.Windows.Forms.Label labelTailDelay;
 
-    public delegate bool ApplyParamsHandler(byte par1, Teltelio.SensCASSGSParams par2, DeviceEvents par3);
-    public delegate void SensorDataInvoker(Teltelio.SensorData i);  //To be able to use the object[] as a parameter
+    public delegate bool ApplyParamsHandler(byte index, Teltelio.SensCASSGSParams parameters, DeviceEvents device);
+    public delegate void SensorDataInvoker(Teltelio.SensorData data);  //To be able to use the object[] as a parameter
 
     #region Constructor
 
@@ -75,9 +75,9 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         {
             timerSetSensorCollect.Enabled = false;
         }
-        if (inDb != null)
+        if (device != null)
         {
-            inDb.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
+            device.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
         }
     }
     #endregion Termination code
@@ -89,8 +89,8 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// </summary>
     public void BindDevice(SensorDevice data)
     {
-        inDb = data;
-        inDb.dataCollectorDownloadEvent += new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
+        device = data;
+        device.dataCollectorDownloadEvent += new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
     }
 
     /// <summary>
@@ -129,11 +129,8 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         configParamNames_Cass[0] = Texts.findTranslation("SensCass", "Relay", LanguageCode) + " A";
         configParamNames_Cass[1] = Texts.findTranslation("SensCass", "Relay", LanguageCode) + " B";
         configParamNames_Cass[2] = Texts.findTranslation("SensCass", "TransducerConfig", LanguageCode);
-        string[] tempStringArray = new string[2];
-        tempStringArray[0] = Texts.findTranslation("SensCass", "Closing", LanguageCode);
-        tempStringArray[1] = Texts.findTranslation("SensCass", "Opening", LanguageCode);
         OutLogicBox.Items.Clear();
-        OutLogicBox.Items.AddRange(tempStringArray);
+        OutLogicBox.Items.AddRange(new string[] { Texts.findTranslation("SensCass", "Closing", LanguageCode), Texts.findTranslation("SensCass", "Opening", LanguageCode) });
         labelSetup.Text = Texts.findTranslation("SensCass", "Setup", LanguageCode);
 
         labelClosing.Text = Texts.findTranslation("SensCass", "Closing", LanguageCode);
@@ -150,23 +147,23 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// Device events may arrive on another thread, so the data is passed to the UI thread with
     /// BeginInvoke. Events that come while the panel is hidden are dropped.
     /// </summary>
-    public void OnSensorDataReceived(Teltelio.SensorData par1)
+    public void OnSensorDataReceived(Teltelio.SensorData data)
     {
         if (this.Visible)
         {
-            this.BeginInvoke(new SensorDataInvoker(DispatchSensorData), new object[] { par1 });
+            this.BeginInvoke(new SensorDataInvoker(DispatchSensorData), new object[] { data });
         }
     }
-    public void DispatchSensorData(Teltelio.SensorData par1)
+    public void DispatchSensorData(Teltelio.SensorData data)
     {
-        if (par1 is StatusMessage)
+        if (data is StatusMessage)
         {
-            HandleStatusMessage((StatusMessage)par1);
+            HandleStatusMessage((StatusMessage)data);
             return;
         }
-        if (par1 is Teltelio.SensCASSGSParams)
+        if (data is Teltelio.SensCASSGSParams)
         {
-            OnParamsReceived((Teltelio.SensCASSGSParams)par1);
+            OnParamsReceived((Teltelio.SensCASSGSParams)data);
         }
     }
     /// <summary>
@@ -266,7 +263,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
 
             // The selected index must be set after the items are refilled and paramNr has been
             // clamped. Otherwise it could point past the list.
-            ParamSelector.SelectedIndex = (int)paramNr;
+            ParamSelector.SelectedIndex = paramNr;
 
             // The out-logic index doubles as the list position: 0 is the first item and 1 the
             // second.
@@ -295,30 +292,30 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     {
         this.PopulateFields(cmd, cmd.paramNr);
     }
-    private void sensorData_CheckedChanged(object par1, EventArgs par2)
+    private void ParamSelector_SelectionChangeCommitted(object sender, EventArgs e)
     {
         if (ParamSelector.SelectedIndex == 0)
         {
-            PopulateFields(this.ActiveParams, (ushort)0);
+            PopulateFields(this.ActiveParams, 0);
         }
         else if (ParamSelector.SelectedIndex == 1)
         {
-            PopulateFields(this.ActiveParams, (ushort)1);
+            PopulateFields(this.ActiveParams, 1);
         }
         else if (ParamSelector.SelectedIndex == 2)
         {
-            PopulateFields(this.ActiveParams, (ushort)2);
+            PopulateFields(this.ActiveParams, 2);
         }
     }
     /// <summary>
     /// Before the selection changes, the values currently in the boxes are saved into the set now
     /// shown, so switching entries keeps the edits.
     /// </summary>
-    private void ParamSelector_MouseClick(object par1, EventArgs par2)
+    private void ParamSelector_MouseClick(object sender, EventArgs e)
     {
         StoreFieldValues(ParamSelector.SelectedIndex);
     }
-    private void changeFocus(object par1, EventArgs par2)
+    private void ConverterSettingsPanel_Load(object sender, EventArgs e)
     {
         timerChangeFlag = true;
     }
@@ -326,7 +323,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// Only shows a timed progress animation and re-enables display updates. The actual data
     /// arrives through the polling timer.
     /// </summary>
-    private void readData(object par1, EventArgs par2)
+    private void readData(object sender, EventArgs e)
     {
         string msg = Texts.findTranslation("SensCass", "Reading", LanguageCode);
         timerChangeFlag = true;
@@ -343,7 +340,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         System.Threading.Thread.Sleep(300);
         this.waitingMsgBox.Close();
     }
-    private void updateTimer_Tick(object par1, EventArgs par2)
+    private void updateTimer_Tick(object sender, EventArgs e)
     {
         string msg = Texts.findTranslation("SensCass", "Writing", LanguageCode);
         string msgError = Texts.findTranslation("SensCass", "Error", LanguageCode);
@@ -445,7 +442,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// passes, but on 50 with off 50 fails. The range checks run first, so the conversions below do
     /// not throw.
     /// </summary>
-    private bool testTextBox(bool par1)
+    private bool testTextBox(bool displayMessage)
     {
         if (ValidateRange(OnCapBox, 1, 100, false) && ValidateRange(OffCapBox, 1, 100, false))
         {
@@ -455,7 +452,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
             int checkDif = tempClosingPoint - tempOpeningPoint;
             if (checkDif < 1)
             {
-                if (par1)
+                if (displayMessage)
                 {
                     MessageBox.Show(Texts.findTranslation("SensCass", "must_be_greater_than", LanguageCode));
                 }
@@ -465,9 +462,9 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         }
         return false;
     }
-    private void textBox_KeyUp(object par1, KeyEventArgs arg2)
+    private void textBox_KeyUp(object sender, KeyEventArgs e)
     {
-        TextBox textbox = (TextBox)par1;
+        TextBox textbox = (TextBox)sender;
         textbox.BackColor = this.HighlightColor;
         // The switch goes by the designer Name strings, not the field names. Renaming a control in
         // the designer silently turns off its check.
@@ -487,9 +484,9 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
                 break;
         }
     }
-    private void textBox_Leave(object par1, EventArgs par2)
+    private void textBox_Leave(object sender, EventArgs e)
     {
-        TextBox textbox = (TextBox)par1;
+        TextBox textbox = (TextBox)sender;
 
         switch (textbox.Name)
         {
@@ -501,7 +498,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
                 break;
         }
     }
-    private void writeData_Button_Click(object par1, EventArgs par2)
+    private void writeData_Button_Click(object sender, EventArgs e)
     {
         if (ValidateAll())
         {
@@ -570,14 +567,14 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
             // stored into ActiveParams and handed to ApplyCallback instead.
             if (!IsAdvanced)
             {
-                this.inDb.calibrationWrite(CapValOn, CapValOff, CapDelayOn, CapDelayOff, LogicOpen, chnr);
+                this.device.calibrationWrite(CapValOn, CapValOff, CapDelayOn, CapDelayOff, LogicOpen, chnr);
             }
             else
             {
                 StoreFieldValues(ParamSelector.SelectedIndex);
                 if (ApplyCallback != null)
                 {
-                    this.ApplyCallback(ApplyIndex, ActiveParams, inDb);
+                    this.ApplyCallback(ApplyIndex, ActiveParams, device);
                 }
             }
         }
@@ -600,11 +597,11 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
     /// Every 250 ms asks the device for its calibration, but only while the panel is shown, not
     /// being edited, and bound to a device.
     /// </summary>
-    private void artificialClockDataCollect(object par1, EventArgs par2)
+    private void artificialClockDataCollect(object sender, EventArgs e)
     {
-        if (this.Visible && timerChangeFlag == true && inDb != null)
+        if (this.Visible && timerChangeFlag == true && device != null)
         {
-            inDb.beginCalibrationDownload();
+            device.beginCalibrationDownload();
         }
     }
     #endregion Private Methods
@@ -616,9 +613,9 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         {
             components.Dispose();
         }
-        if (disposing && inDb != null)
+        if (disposing && device != null)
         {
-            inDb.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
+            device.dataCollectorDownloadEvent -= new DeviceEvents.DeviceEventHandler(OnSensorDataReceived);
         }
         if (disposing && updateTimer != null)
         {
@@ -996,7 +993,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         this.ParamSelector.Name = "CasSsDropDownLists";
         this.ParamSelector.Size = new System.Drawing.Size(115, 21);
         this.ParamSelector.TabIndex = 14;
-        this.ParamSelector.SelectionChangeCommitted += new System.EventHandler(this.sensorData_CheckedChanged);
+        this.ParamSelector.SelectionChangeCommitted += new System.EventHandler(this.ParamSelector_SelectionChangeCommitted);
         this.ParamSelector.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ParamSelector_MouseClick);
         // 
         // ConverterSettingsPanel
@@ -1006,7 +1003,7 @@ public sealed class ConverterSettingsPanel : SettingsControlBase
         this.Controls.Add(this.tableLayoutPanelMain);
         this.Name = "ConverterSettingsPanel";
         this.Size = new System.Drawing.Size(292, 238);
-        this.Load += new System.EventHandler(this.changeFocus);
+        this.Load += new System.EventHandler(this.ConverterSettingsPanel_Load);
         this.tableLayoutPanelMain.ResumeLayout(false);
         this.panel1.ResumeLayout(false);
         this.panel5.ResumeLayout(false);
