@@ -51,7 +51,7 @@ public sealed class SensorChartForm : SensorChartBase
         this.Chart.Legend.DividingLines.Width = 0;
         this.Chart.Legend.Left = 0;
         this.Chart.Legend.Right = 0;
-        this.Chart.Legend.Shadow.Brush.Color = System.Drawing.Color.FromArgb(0, 0xff, 0xff, 0xff);
+        this.Chart.Legend.Shadow.Brush.Color = System.Drawing.Color.Transparent;
         this.Chart.Legend.TextSymbolGap = 4;
         this.Chart.Legend.Top = -355;
         this.Chart.Panel.MarginBottom = 25.0;
@@ -88,7 +88,7 @@ public sealed class SensorChartForm : SensorChartBase
         this.dataSource.DataReceived += new DeviceEvents.DeviceEventHandler(this.QueueSensorData);
     }
 
-    public delegate void SensorDataHandler(Teltelio.SensorData p0);
+    public delegate void SensorDataHandler(Teltelio.SensorData data);
 
     /// <summary>
     /// Called from the data source's event, possibly off the UI thread, so the work is marshalled
@@ -99,9 +99,7 @@ public sealed class SensorChartForm : SensorChartBase
     {
         if ((this.Visible && (data != null)) && (data.hexDataPacket != null))
         {
-            SensorChartForm.SensorDataHandler method = new SensorChartForm.SensorDataHandler(this.DispatchSensorData);
-            object[] args = new object[] { data };
-            base.BeginInvoke(method, args);
+            base.BeginInvoke(new SensorDataHandler(this.DispatchSensorData), new object[] { data });
         }
     }
 
@@ -113,8 +111,7 @@ public sealed class SensorChartForm : SensorChartBase
     {
         if (data is SensorSample)
         {
-            SensorSample sample = (SensorSample)data;
-            this.AppendSample(sample);
+            this.AppendSample((SensorSample)data);
         }
     }
 
@@ -161,7 +158,7 @@ public sealed class SensorChartForm : SensorChartBase
             // The extra and secondary axis titles share the left title's font object, so the left
             // title font must be set before these lines.
             this.ExtraAxis.Title.Font = this.Chart.Axes.Left.Title.Font;
-            this.ExtraAxis.Title.Angle = 0x5a;
+            this.ExtraAxis.Title.Angle = 90;
             this.ExtraAxis.Title.Text = (this.ResourceTextReader.GetValue(StringResolver.Get(174387439), StringResolver.Get(174387635), this.Language));
             this.secondaryAxis.Title.Font = this.Chart.Axes.Left.Title.Font;
             this.secondaryAxis.Title.Angle = 90;
@@ -179,10 +176,10 @@ public sealed class SensorChartForm : SensorChartBase
             this.Chart.Legend.Pen.Width = System.Convert.ToInt32(this.SettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387621), StringResolver.Get(174387522)));
             System.Drawing.Color color1 = ColorParser.Parse(this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387381)));
             System.Drawing.Color color2 = ColorParser.Parse(this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387360)));
-            string empty = System.Windows.Forms.Application.StartupPath + StringResolver.Get(174387486) + this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387466));
+            string imagePath = System.Windows.Forms.Application.StartupPath + StringResolver.Get(174387486) + this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387466));
             // When the background image check fails the user is shown a message and the whole
             // process exits with code 0; there is no fallback background.
-            if (ColorParser.IsImageEnabled(empty, this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387514))))
+            if (ColorParser.IsImageEnabled(imagePath, this.AlternateSettingsReader.GetValue(StringResolver.Get(174387348), StringResolver.Get(174387572), StringResolver.Get(174387514))))
             {
                 // Image, gradient colours, transparency and enable flag are applied in this order;
                 // the back wall gradient is hidden afterwards so the stretched image shows.
@@ -257,13 +254,13 @@ public sealed class SensorChartForm : SensorChartBase
         thisIsTempSeriesOfTempAlarmMaximum.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368528), this.Language));
         thisIsTempSeriesOfPC.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368675), this.Language));
         thisIsTempSeriesOfDepth.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174390858), StringResolver.Get(174390908), this.Language));
-        thisIsTempSeriesOfTempMotor.Color = Color.FromArgb(0x41, 0x69, 0xe1);
-        thisIsTempSeriesOfTempStabilityCard.Color = Color.FromArgb(0x41, 0x69, 0xe1);
-        thisIsTempSeriesOfTempPc.Color = Color.FromArgb(0x41, 0x69, 0xe1);
-        thisIsTempSeriesOfTempAlarmMinimum.Color = Color.FromArgb(0xb2, 0x22, 0x22);
-        thisIsTempSeriesOfTempAlarmMaximum.Color = Color.FromArgb(0xb2, 0x22, 0x22);
-        thisIsTempSeriesOfPC.Color = Color.FromArgb(0xb2, 0x22, 0x22);
-        thisIsTempSeriesOfDepth.Color = Color.FromArgb(160, 0x52, 0x2d);
+        thisIsTempSeriesOfTempMotor.Color = Color.RoyalBlue;
+        thisIsTempSeriesOfTempStabilityCard.Color = Color.RoyalBlue;
+        thisIsTempSeriesOfTempPc.Color = Color.RoyalBlue;
+        thisIsTempSeriesOfTempAlarmMinimum.Color = Color.Firebrick;
+        thisIsTempSeriesOfTempAlarmMaximum.Color = Color.Firebrick;
+        thisIsTempSeriesOfPC.Color = Color.Firebrick;
+        thisIsTempSeriesOfDepth.Color = Color.Sienna;
         thisIsTempSeriesOfTempMotor.LinePen.Width = 2;
         thisIsTempSeriesOfTempStabilityCard.LinePen.Width = 2;
         thisIsTempSeriesOfTempPc.LinePen.Width = 2;
@@ -472,8 +469,7 @@ public sealed class SensorChartForm : SensorChartBase
             this.Chart.Axes.Right.EndPosition = this.Chart.Axes.Left.EndPosition;
             this.ExtraAxis.Visible = false;
             this.Chart.Panel.MarginBottom -= 7.0;
-            Legend legend1 = this.Chart.Legend;
-            legend1.Top += 10;
+            this.Chart.Legend.Top += 10;
             this.Chart.Refresh();
             this.Chart.Invalidate();
             this.ExtraSeriesMenuItem.Checked = this.ExtraSeriesVisible;
@@ -499,8 +495,7 @@ public sealed class SensorChartForm : SensorChartBase
             this.ExtraAxis.MinimumOffset = 8;
             this.ExtraAxis.Visible = true;
             this.Chart.Panel.MarginBottom += 7.0;
-            Legend legend2 = this.Chart.Legend;
-            legend2.Top -= 10;
+            this.Chart.Legend.Top -= 10;
             this.Chart.Refresh();
             this.Chart.Invalidate();
             this.ExtraSeriesMenuItem.Checked = this.ExtraSeriesVisible;

@@ -43,10 +43,7 @@ public sealed class SensorChartPanel : SensorChartBase
 	{
 		if (this.Visible)
 		{
-			SensorDataInvoker sgef = new SensorDataInvoker(DispatchSensorData);
-			object[] argsd = new object[1];
-			argsd[0] = sensorData;
-			this.BeginInvoke(sgef, argsd);
+			this.BeginInvoke(new SensorDataInvoker(DispatchSensorData), new object[] { sensorData });
 		}
 	}
 
@@ -54,13 +51,11 @@ public sealed class SensorChartPanel : SensorChartBase
 	{
 		if (sensorData as ExportHexPacketData != null)
 		{
-			ExportHexPacketData hexPacketData = (ExportHexPacketData)sensorData;
-			AddDataPacket(hexPacketData);
+			AddDataPacket((ExportHexPacketData)sensorData);
 		}
 		else if (sensorData as ExportPacketData != null)
 		{
-			ExportPacketData exportPacketData = (ExportPacketData)sensorData;
-			UpdateSeriesAxes(exportPacketData);
+			UpdateSeriesAxes((ExportPacketData)sensorData);
 		}
 	}
 

@@ -170,7 +170,7 @@ internal sealed class StyledTabControl : TabControl
 			// centred on the origin.
 			if (Alignment == System.Windows.Forms.TabAlignment.Left || Alignment == System.Windows.Forms.TabAlignment.Right)
 			{
-				System.Single angle = 90;
+				float angle = 90;
 				if (Alignment == System.Windows.Forms.TabAlignment.Left)
 				{
 					angle = 270;
@@ -204,26 +204,26 @@ internal sealed class StyledTabControl : TabControl
 	/// </summary>
 	public void AddTabSelecting(TabSelectingEventHandler value)
 	{
-		TabSelectingEventHandler u2, u3;
-		u2 = this.tabSelecting;
+		TabSelectingEventHandler current, previous;
+		current = this.tabSelecting;
 		do
 		{
-			u3 = u2;
-			TabSelectingEventHandler u4 = (TabSelectingEventHandler)System.Delegate.Combine(u3, value);
-			u2 = System.Threading.Interlocked.CompareExchange(ref this.tabSelecting, u4, u3);
-		} while ((object)u2 != (object)u3);
+			previous = current;
+			TabSelectingEventHandler updated = (TabSelectingEventHandler)System.Delegate.Combine(previous, value);
+			current = System.Threading.Interlocked.CompareExchange(ref this.tabSelecting, updated, previous);
+		} while ((object)current != (object)previous);
 	}
 
 	public void RemoveTabSelecting(TabSelectingEventHandler value)
 	{
-		TabSelectingEventHandler u2, u3;
-		u2 = this.tabSelecting;
+		TabSelectingEventHandler current, previous;
+		current = this.tabSelecting;
 		do
 		{
-			u3 = u2;
-			TabSelectingEventHandler u4 = (TabSelectingEventHandler)System.Delegate.Remove(u3, value);
-			u2 = System.Threading.Interlocked.CompareExchange(ref this.tabSelecting, u4, u3);
-		} while ((object)u2 != (object)u3);
+			previous = current;
+			TabSelectingEventHandler updated = (TabSelectingEventHandler)System.Delegate.Remove(previous, value);
+			current = System.Threading.Interlocked.CompareExchange(ref this.tabSelecting, updated, previous);
+		} while ((object)current != (object)previous);
 	}
 
 	protected override void WndProc(ref Message m)
@@ -235,21 +235,21 @@ internal sealed class StyledTabControl : TabControl
 			StyledTabControl.NmHeader header = (StyledTabControl.NmHeader)Marshal.PtrToStructure(m.LParam, typeof(StyledTabControl.NmHeader));
 			if (header.Code == -552)
 			{
-                TabPage tP;
+                TabPage targetPage;
 				
-				tP = GetTabAt(this.PointToClient(Cursor.Position));
-                if (tP != null)
+				targetPage = GetTabAt(this.PointToClient(Cursor.Position));
+                if (targetPage != null)
 				{
 					TabPageEventArgs args;
 					
-					args = new TabPageEventArgs(this.SelectedTab, tP);
+					args = new TabPageEventArgs(this.SelectedTab, targetPage);
 					if (tabSelecting != null)
 					{
 						tabSelecting(this, args);
 					}
 					// A nonzero result stops the native control from changing tabs, either because
 					// a handler cancelled or because the page is disabled.
-					if (args.Cancel || tP.Enabled == false)
+					if (args.Cancel || targetPage.Enabled == false)
 					{
 						m.Result = new System.IntPtr(1);
 						return;
