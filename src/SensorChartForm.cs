@@ -209,13 +209,13 @@ public sealed class SensorChartForm : SensorChartBase
         this.MainSeries.Clear();
         this.ExtraSeries.Clear();
         this.Chart.Axes.Custom.Clear();
-        FastLine thisIsTempSeriesOfTempMotor = new FastLine();
-        FastLine thisIsTempSeriesOfTempStabilityCard = new FastLine();
+        FastLine thisIsTempSeriesOfFirstLimit = new FastLine();
+        FastLine thisIsTempSeriesOfSecondLimit = new FastLine();
         FastLine thisIsTempSeriesOfTempPc = new FastLine();
         FastLine thisIsTempSeriesOfTempAlarmMinimum = new FastLine();
         FastLine thisIsTempSeriesOfTempAlarmMaximum = new FastLine();
-        FastLine thisIsTempSeriesOfPC = new FastLine();
-        FastLine thisIsTempSeriesOfDepth = new FastLine();
+        FastLine thisIsTempSeriesOfAuxiliary = new FastLine();
+        FastLine thisIsTempSeriesOfState = new FastLine();
         // The state axis spans 0 to 1 with a step of 1 for the on/off value and starts hidden
         // along with its series.
         this.ExtraAxis.Horizontal = false;
@@ -247,70 +247,70 @@ public sealed class SensorChartForm : SensorChartBase
         this.Chart.Axes.Custom.Add(this.ExtraAxis);
         this.Chart.Axes.Custom.Add(this.secondaryAxis);
         this.Chart.Axes.Custom.Add(this.horizontalAxis);
-        thisIsTempSeriesOfTempMotor.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368594), this.Language));
-        thisIsTempSeriesOfTempStabilityCard.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368633), this.Language));
+        thisIsTempSeriesOfFirstLimit.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368594), this.Language));
+        thisIsTempSeriesOfSecondLimit.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368633), this.Language));
         thisIsTempSeriesOfTempPc.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174388908), this.Language));
         thisIsTempSeriesOfTempAlarmMinimum.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368620), this.Language));
         thisIsTempSeriesOfTempAlarmMaximum.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368528), this.Language));
-        thisIsTempSeriesOfPC.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368675), this.Language));
-        thisIsTempSeriesOfDepth.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174390858), StringResolver.Get(174390908), this.Language));
-        thisIsTempSeriesOfTempMotor.Color = Color.RoyalBlue;
-        thisIsTempSeriesOfTempStabilityCard.Color = Color.RoyalBlue;
+        thisIsTempSeriesOfAuxiliary.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174368688), StringResolver.Get(174368675), this.Language));
+        thisIsTempSeriesOfState.Title = (this.ResourceTextReader.GetValue(StringResolver.Get(174390858), StringResolver.Get(174390908), this.Language));
+        thisIsTempSeriesOfFirstLimit.Color = Color.RoyalBlue;
+        thisIsTempSeriesOfSecondLimit.Color = Color.RoyalBlue;
         thisIsTempSeriesOfTempPc.Color = Color.RoyalBlue;
         thisIsTempSeriesOfTempAlarmMinimum.Color = Color.Firebrick;
         thisIsTempSeriesOfTempAlarmMaximum.Color = Color.Firebrick;
-        thisIsTempSeriesOfPC.Color = Color.Firebrick;
-        thisIsTempSeriesOfDepth.Color = Color.Sienna;
-        thisIsTempSeriesOfTempMotor.LinePen.Width = 2;
-        thisIsTempSeriesOfTempStabilityCard.LinePen.Width = 2;
+        thisIsTempSeriesOfAuxiliary.Color = Color.Firebrick;
+        thisIsTempSeriesOfState.Color = Color.Sienna;
+        thisIsTempSeriesOfFirstLimit.LinePen.Width = 2;
+        thisIsTempSeriesOfSecondLimit.LinePen.Width = 2;
         thisIsTempSeriesOfTempPc.LinePen.Width = 2;
-        thisIsTempSeriesOfDepth.LinePen.Width = 2;
+        thisIsTempSeriesOfState.LinePen.Width = 2;
         thisIsTempSeriesOfTempAlarmMinimum.LinePen.Width = 2;
         thisIsTempSeriesOfTempAlarmMaximum.LinePen.Width = 2;
-        thisIsTempSeriesOfPC.LinePen.Width = 2;
+        thisIsTempSeriesOfAuxiliary.LinePen.Width = 2;
         thisIsTempSeriesOfTempAlarmMinimum.CustomVertAxis = this.secondaryAxis;
         thisIsTempSeriesOfTempAlarmMaximum.CustomVertAxis = this.secondaryAxis;
-        thisIsTempSeriesOfPC.CustomVertAxis = this.secondaryAxis;
-        thisIsTempSeriesOfDepth.CustomVertAxis = this.ExtraAxis;
-        thisIsTempSeriesOfDepth.ShowInLegend = false;
-        thisIsTempSeriesOfDepth.Stairs = true;
-        thisIsTempSeriesOfDepth.Visible = false;
-        thisIsTempSeriesOfTempMotor.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-        thisIsTempSeriesOfTempStabilityCard.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+        thisIsTempSeriesOfAuxiliary.CustomVertAxis = this.secondaryAxis;
+        thisIsTempSeriesOfState.CustomVertAxis = this.ExtraAxis;
+        thisIsTempSeriesOfState.ShowInLegend = false;
+        thisIsTempSeriesOfState.Stairs = true;
+        thisIsTempSeriesOfState.Visible = false;
+        thisIsTempSeriesOfFirstLimit.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+        thisIsTempSeriesOfSecondLimit.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
         thisIsTempSeriesOfTempAlarmMinimum.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
         thisIsTempSeriesOfTempAlarmMaximum.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-        thisIsTempSeriesOfTempMotor.DrawAllPoints = false;
-        thisIsTempSeriesOfTempStabilityCard.DrawAllPoints = false;
+        thisIsTempSeriesOfFirstLimit.DrawAllPoints = false;
+        thisIsTempSeriesOfSecondLimit.DrawAllPoints = false;
         thisIsTempSeriesOfTempPc.DrawAllPoints = false;
-        thisIsTempSeriesOfDepth.DrawAllPoints = false;
+        thisIsTempSeriesOfState.DrawAllPoints = false;
         thisIsTempSeriesOfTempAlarmMinimum.DrawAllPoints = false;
         thisIsTempSeriesOfTempAlarmMaximum.DrawAllPoints = false;
         this.Chart.Series.Add(thisIsTempSeriesOfTempPc);
-        this.Chart.Series.Add(thisIsTempSeriesOfTempMotor);
-        this.Chart.Series.Add(thisIsTempSeriesOfTempStabilityCard);
-        this.Chart.Series.Add(thisIsTempSeriesOfPC);
+        this.Chart.Series.Add(thisIsTempSeriesOfFirstLimit);
+        this.Chart.Series.Add(thisIsTempSeriesOfSecondLimit);
+        this.Chart.Series.Add(thisIsTempSeriesOfAuxiliary);
         this.Chart.Series.Add(thisIsTempSeriesOfTempAlarmMinimum);
         this.Chart.Series.Add(thisIsTempSeriesOfTempAlarmMaximum);
-        this.Chart.Series.Add(thisIsTempSeriesOfDepth);
+        this.Chart.Series.Add(thisIsTempSeriesOfState);
         this.Chart.Axes.Right.Grid.Visible = false;
         // Series without CustomVertAxis use the left axis, so this sets the shared left axis range
         // to 0 to 100; the later Automatic calls on the same and the secondary axis let the data
         // override these ranges.
         thisIsTempSeriesOfTempPc.GetVertAxis.SetMinMax(0.0, 100.0);
-        thisIsTempSeriesOfTempStabilityCard.GetVertAxis.AutomaticMaximum = true;
-        thisIsTempSeriesOfTempStabilityCard.GetVertAxis.Automatic = true;
-        thisIsTempSeriesOfPC.GetVertAxis.SetMinMax(0.0, 100.0);
-        thisIsTempSeriesOfPC.GetVertAxis.AutomaticMaximum = true;
-        thisIsTempSeriesOfPC.GetVertAxis.Automatic = true;
-        thisIsTempSeriesOfPC.Stairs = false;
+        thisIsTempSeriesOfSecondLimit.GetVertAxis.AutomaticMaximum = true;
+        thisIsTempSeriesOfSecondLimit.GetVertAxis.Automatic = true;
+        thisIsTempSeriesOfAuxiliary.GetVertAxis.SetMinMax(0.0, 100.0);
+        thisIsTempSeriesOfAuxiliary.GetVertAxis.AutomaticMaximum = true;
+        thisIsTempSeriesOfAuxiliary.GetVertAxis.Automatic = true;
+        thisIsTempSeriesOfAuxiliary.Stairs = false;
         // A lower bound of -0.1 keeps an off state at 0 visible above the axis edge.
-        thisIsTempSeriesOfDepth.GetVertAxis.SetMinMax(-0.1, 1.0);
-        // Only the three temperature lines go into MainSeries; the state line goes into
-        // ExtraSeries, which ToggleLegendLayout shows or hides.
-        this.MainSeries.Add(thisIsTempSeriesOfTempMotor);
-        this.MainSeries.Add(thisIsTempSeriesOfTempStabilityCard);
+        thisIsTempSeriesOfState.GetVertAxis.SetMinMax(-0.1, 1.0);
+        // Only the temperature line and its two limits go into MainSeries; the state line goes
+        // into ExtraSeries, which ToggleLegendLayout shows or hides.
+        this.MainSeries.Add(thisIsTempSeriesOfFirstLimit);
+        this.MainSeries.Add(thisIsTempSeriesOfSecondLimit);
         this.MainSeries.Add(thisIsTempSeriesOfTempPc);
-        this.ExtraSeries.Add(thisIsTempSeriesOfDepth);
+        this.ExtraSeries.Add(thisIsTempSeriesOfState);
         // Setting SeriesReady lets AppendSample start writing into the indices fixed above.
         this.SeriesReady = true;
         this.UpdateTimer.Enabled = true;
@@ -323,8 +323,9 @@ public sealed class SensorChartForm : SensorChartBase
     }
 
     /// <summary>
-    /// Series indices are fixed by the Add order in BuildSeries: 0 PC temperature, 1 motor, 2
-    /// stability card, 3 second value, 4 and 5 alarm minimum and maximum, 6 the on/off state.
+    /// Series indices are fixed by the Add order in BuildSeries: 0 PC temperature, 1 and 2 its first
+    /// and second limit, 3 the auxiliary value, 4 and 5 its alarm minimum and maximum, 6 the on/off
+    /// state.
     /// Reordering those Add calls changes which value lands on which line.
     /// </summary>
     public void AppendSample(SensorSample sample)
