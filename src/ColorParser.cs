@@ -17,14 +17,9 @@ public static class ColorParser
     }
 
     /// <summary>True when the setting switches the background image on ("1") and the file exists.</summary>
-    public static bool ImageExists(string path, string setting)
-    {
-        return setting == "1" && System.IO.File.Exists(path);
-    }
-
     public static bool IsImageEnabled(string path, string setting)
     {
-        return ImageExists(path, setting);
+        return setting == "1" && System.IO.File.Exists(path);
     }
 
     public static void displayMessageFromString(string text)

@@ -40,7 +40,7 @@ internal sealed class MainWindow : Form
         sensorChart.cal = settings;
         sensorChart.calProps = settings;
         sensorChart.translations = texts;
-        sensorChart.defaultFormat = language;
+        sensorChart.Language = language;
         sensorChart.ApplyChartTheme();
         temperatureChart.ResourceTextReader = texts;
         temperatureChart.Language = language;

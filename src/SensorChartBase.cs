@@ -8,8 +8,8 @@ using Steema.TeeChart.Styles;
 /// Base of the temperature chart (SensorChartForm) and the sensor chart (SensorChartPanel): the
 /// chart, filling the control, its context menu, the sensor list (shown by the sensor chart only)
 /// and the plotting state.
-/// The two charts name the same state differently, so each member has a second name that forwards
-/// to the first.
+/// The two charts name the chart, its readers and the extra axis differently, so each of these has
+/// a second name that forwards to the first.
 /// </summary>
 public class SensorChartBase : UserControl
 {
@@ -17,22 +17,22 @@ public class SensorChartBase : UserControl
     public TranslationSource cal;
     public TranslationSource calProps;
     public TranslationSource translations;
-    public string defaultFormat = string.Empty;
-    public string bottomAxisFormat = string.Empty;
+    public string Language = string.Empty;
+    public string TimeUnitText = string.Empty;
     public Axis customScale = new Axis();
-    public List<Series> chartLinesCollection = new List<Series>();
+    public List<Series> MainSeries = new List<Series>();
     public List<Series> ExtraSeries = new List<Series>();
-    public bool _isGraphDisplayedInRealTime;
-    public bool _graphPaused;
-    public bool _isGraphShownFromLog;
-    public bool _initialPacket = true;
-    public DateTime _plottingStartedAt;
-    public DateTime _now;
-    public double actualTime;
-    public bool _graphUseDefaultTimeScale;
-    public bool _showPressure;
-    public string backgroundInfo = string.Empty;
-    public ChartBackground background;
+    public bool SeriesReady;
+    public bool IsStopped;
+    public bool IsPaused;
+    public bool IsFirstSample = true;
+    public DateTime StartTime;
+    public DateTime LastSampleTime;
+    public double ElapsedSeconds;
+    public bool UsePacketIndex;
+    public bool ExtraSeriesVisible;
+    public string BackgroundSetting = string.Empty;
+    public ChartBackground ChartBackground;
     public System.Windows.Forms.Timer UpdateTimer = new System.Windows.Forms.Timer();
     public CheckedListBox sensorsCbx = new CheckedListBox();
     public ToolStripMenuItem ExtraSeriesMenuItem = new ToolStripMenuItem("Show state lines");
@@ -40,7 +40,7 @@ public class SensorChartBase : UserControl
 
     public SensorChartBase()
     {
-        background = new ChartBackground(graph);
+        ChartBackground = new ChartBackground(graph);
         graph.Dock = DockStyle.Fill;
         ExtraSeriesMenuItem.Click += delegate { ToggleLegendLayout(); };
         followNewestMenuItem.CheckOnClick = true;
@@ -63,42 +63,23 @@ public class SensorChartBase : UserControl
     public TranslationSource SettingsReader { get { return cal; } set { cal = value; } }
     public TranslationSource AlternateSettingsReader { get { return calProps; } set { calProps = value; } }
     public TranslationSource ResourceTextReader { get { return translations; } set { translations = value; } }
-    public string Language { get { return defaultFormat; } set { defaultFormat = value; } }
-    public string TimeUnitText { get { return bottomAxisFormat; } set { bottomAxisFormat = value; } }
     public Axis ExtraAxis { get { return customScale; } }
-    public List<Series> MainSeries { get { return chartLinesCollection; } }
-    public bool SeriesReady { get { return _isGraphDisplayedInRealTime; } set { _isGraphDisplayedInRealTime = value; } }
-    public bool IsStopped { get { return _graphPaused; } set { _graphPaused = value; } }
-    public bool IsPaused { get { return _isGraphShownFromLog; } set { _isGraphShownFromLog = value; } }
-    public bool IsFirstSample { get { return _initialPacket; } set { _initialPacket = value; } }
-    public DateTime StartTime { get { return _plottingStartedAt; } set { _plottingStartedAt = value; } }
-    public DateTime LastSampleTime { get { return _now; } set { _now = value; } }
-    public double ElapsedSeconds { get { return actualTime; } set { actualTime = value; } }
-    public bool UsePacketIndex { get { return _graphUseDefaultTimeScale; } set { _graphUseDefaultTimeScale = value; } }
-    public bool ExtraSeriesVisible { get { return _showPressure; } set { _showPressure = value; } }
-    public string BackgroundSetting { get { return backgroundInfo; } set { backgroundInfo = value; } }
-    public ChartBackground ChartBackground { get { return background; } }
 
     /// <summary>Shows or hides the extra lines; the charts that have more to move override it.</summary>
     public virtual void ToggleLegendLayout()
     {
-        _showPressure = !_showPressure;
-        ExtraSeriesMenuItem.Checked = _showPressure;
+        ExtraSeriesVisible = !ExtraSeriesVisible;
+        ExtraSeriesMenuItem.Checked = ExtraSeriesVisible;
     }
 
     /// <summary>The state of the menu's "follow newest" item.</summary>
-    public bool Checkbox()
+    public bool ShouldScroll()
     {
         return followNewestMenuItem.Checked;
     }
 
-    public bool ShouldScroll()
-    {
-        return Checkbox();
-    }
-
     /// <summary>Fits the bottom axis to the plotted points, so the newest one stands at its right end.</summary>
-    public void lfpopup()
+    public void ScrollToEnd()
     {
         double first = double.MaxValue;
         double newest = double.MinValue;
@@ -114,11 +95,6 @@ public class SensorChartBase : UserControl
         {
             graph.Axes.Bottom.SetMinMax(first, newest);
         }
-    }
-
-    public void ScrollToEnd()
-    {
-        lfpopup();
     }
 
     private void OnSensorCheck(object sender, ItemCheckEventArgs e)

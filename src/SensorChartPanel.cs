@@ -82,11 +82,11 @@ public sealed class SensorChartPanel : SensorChartBase
 			graph.Axes[axisIndex].Labels.Font.Color = ColorParser.Parse(cal.GetValue("graphics", "calibFont", "fontColor"));
 		}
 
-        graph.Axes.Bottom.Title.Text = translations.GetValue("properties_data", "varFormat", defaultFormat) + " (" + cal.GetValue("calibration_graph", "calibFont", "xAxisLabel");
-		bottomAxisFormat = translations.GetValue("properties_data", "varFormat", defaultFormat);
-        graph.Axes.Left.Title.Text = translations.GetValue("properties_data", "pressureFormat", defaultFormat) + " (" + cal.GetValue("calibration_graph", "calibFont", "MpaLabel");
-        graph.Axes.Right.Title.Text = translations.GetValue("properties_data", "pressureFormat", defaultFormat) + " (" + cal.GetValue("calibration_graph", "calibFont", "MpaLabel");
-        graph.Axes.Custom[0].Title.Text = translations.GetValue("properties_data", "timeFormat", defaultFormat);
+        graph.Axes.Bottom.Title.Text = translations.GetValue("properties_data", "varFormat", Language) + " (" + cal.GetValue("calibration_graph", "calibFont", "xAxisLabel");
+		TimeUnitText = translations.GetValue("properties_data", "varFormat", Language);
+        graph.Axes.Left.Title.Text = translations.GetValue("properties_data", "pressureFormat", Language) + " (" + cal.GetValue("calibration_graph", "calibFont", "MpaLabel");
+        graph.Axes.Right.Title.Text = translations.GetValue("properties_data", "pressureFormat", Language) + " (" + cal.GetValue("calibration_graph", "calibFont", "MpaLabel");
+        graph.Axes.Custom[0].Title.Text = translations.GetValue("properties_data", "timeFormat", Language);
 
         graph.Axes.Bottom.Title.Color = ColorParser.Parse(cal.GetValue("calibration_graph", "calibFont", "xColor"));
         graph.Axes.Left.Title.Color = ColorParser.Parse(cal.GetValue("calibration_graph", "calibFont", "TwColor"));
@@ -114,16 +114,16 @@ public sealed class SensorChartPanel : SensorChartBase
         color2 = ColorParser.Parse(calProps.GetValue("graphics", "backgroundPath", "defaultValue2"));
 
         string imagePath = System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar + calProps.GetValue("graphics", "backgroundPath", "defaultValue3");
-        if (ColorParser.ImageExists(imagePath, calProps.GetValue("graphics", "backgroundPath", "defaultValue5")))
+        if (ColorParser.IsImageEnabled(imagePath, calProps.GetValue("graphics", "backgroundPath", "defaultValue5")))
         {
-            background.SetImage(new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar + calProps.GetValue("graphics", "backgroundPath", "defaultValue3")));
-            background.SetGradient(color1, color2);
-            background.SetShadow(Convert.ToInt32(calProps.GetValue("graphics", "backgroundPath", "defaultValue4")));
-            background.SetTransparent(true);
+            ChartBackground.SetImage(new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar + calProps.GetValue("graphics", "backgroundPath", "defaultValue3")));
+            ChartBackground.SetGradient(color1, color2);
+            ChartBackground.SetShadow(Convert.ToInt32(calProps.GetValue("graphics", "backgroundPath", "defaultValue4")));
+            ChartBackground.SetTransparent(true);
             graph.Walls.Back.Gradient.Visible = false;
             graph.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
 
-            backgroundInfo = calProps.GetValue("graphics", "backgroundPath", "errorMsg");
+            BackgroundSetting = calProps.GetValue("graphics", "backgroundPath", "errorMsg");
         }
         else
         {
@@ -142,7 +142,7 @@ public sealed class SensorChartPanel : SensorChartBase
 	public void ResetSeries()
 	{
 		graph.Series.Clear();
-        chartLinesCollection.Clear();
+        MainSeries.Clear();
 		graph.Axes.Custom.Clear();
 
 		FastLine zoomLine = new FastLine();
@@ -179,15 +179,15 @@ public sealed class SensorChartPanel : SensorChartBase
 			secondLine[i].ShowInLegend = false;
             secondLine[i].Stairs = true;
 
-            // Step lines start hidden when pressure display is off; AddDataPacket keeps that state
+            // Step lines start hidden when extra lines are off; AddDataPacket keeps that state
             // up to date.
-            secondLine[i].Visible = _showPressure;
+            secondLine[i].Visible = ExtraSeriesVisible;
 		}
 
 		// SetTitles
 		for (int i = 0; i < 4; i++)
 		{
-			firstLine[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", defaultFormat) + " (" + (i + 1).ToString() + ")";
+			firstLine[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", Language) + " (" + (i + 1).ToString() + ")";
 			firstLine[i * 3 + 1].ShowInLegend = false;
 			firstLine[i * 3 + 2].ShowInLegend = false;
 		}
@@ -221,7 +221,7 @@ public sealed class SensorChartPanel : SensorChartBase
 		for (int i = 0; i < 12; i++)
 		{
 			graph.Series.Add(firstLine[i]);
-			chartLinesCollection.Add(firstLine[i]);
+			MainSeries.Add(firstLine[i]);
 		}
 		for (int i = 0; i < 4; i++)
 		{
@@ -248,54 +248,54 @@ public sealed class SensorChartPanel : SensorChartBase
 		
 		SetSeriesVisible(chartLinesVisivilities);
 
-        _isGraphDisplayedInRealTime = true;
+        SeriesReady = true;
         sensorsCbx.Enabled = true;
 	}
 
 	public void AddDataPacket(ExportHexPacketData sensorData)
 	{
 		// The first packet after a reset marks the start time of plotting.
-		if (_initialPacket)
+		if (IsFirstSample)
 		{
-			_plottingStartedAt = DateTime.Now;
-			_initialPacket = false;
+			StartTime = DateTime.Now;
+			IsFirstSample = false;
 		}
 
-		if (!_graphPaused && _isGraphDisplayedInRealTime)
+		if (!IsStopped && SeriesReady)
 		{
-			if (!_isGraphShownFromLog)
+			if (!IsPaused)
 			{
-				_now = System.DateTime.Now;
+				LastSampleTime = System.DateTime.Now;
 				// The interval is in milliseconds and is added up as seconds. Two 500 ms packets
 				// move the time forward by 1.0.
-				actualTime += sensorData.hexDataPacket.interval / 1000.0;
-				if (!_graphUseDefaultTimeScale)
+				ElapsedSeconds += sensorData.hexDataPacket.IntervalMs / 1000.0;
+				if (!UsePacketIndex)
 				{
 					for (int i = 0; i < 4 && i < graph.Series.Count; i++)
 					{
-						graph.Series[i * 3].Add(actualTime, sensorData.xlSensors.SensorData1[i]);
-						graph.Series[i * 3 + 1].Add(actualTime, sensorData.xlSensors.SensorData2[i]);
-						graph.Series[i * 3 + 2].Add(actualTime, sensorData.xlSensors.SensorData3[i]);
+						graph.Series[i * 3].Add(ElapsedSeconds, sensorData.xlSensors.SensorData1[i]);
+						graph.Series[i * 3 + 1].Add(ElapsedSeconds, sensorData.xlSensors.SensorData2[i]);
+						graph.Series[i * 3 + 2].Add(ElapsedSeconds, sensorData.xlSensors.SensorData3[i]);
 						// Each sensor's step value is offset by 0.15 - 0.075*i, giving 0.15,
 						// 0.075, 0 and -0.075, so lines that share a state do not sit on top of
 						// each other.
-						graph.Series[12 + i].Add(actualTime, Convert.ToDouble(sensorData.chartVal[i]) + (0.15 - i * 0.075));
+						graph.Series[12 + i].Add(ElapsedSeconds, Convert.ToDouble(sensorData.chartVal[i]) + (0.15 - i * 0.075));
 					}
 				}
 				else
 				{
 					for (int i = 0; i < 4 && i < graph.Series.Count; i++)
 					{
-						graph.Series[i * 3].Add(sensorData.hexDataPacket.samples, sensorData.xlSensors.SensorData1[i]);
-						graph.Series[i * 3 + 1].Add(sensorData.hexDataPacket.samples, sensorData.xlSensors.SensorData2[i]);
-						graph.Series[i * 3 + 2].Add(sensorData.hexDataPacket.samples, sensorData.xlSensors.SensorData3[i]);
-						graph.Series[12 + i].Add(sensorData.hexDataPacket.samples, Convert.ToDouble(sensorData.chartVal[i]) + (0.15 - i * 0.075));
+						graph.Series[i * 3].Add(sensorData.hexDataPacket.Index, sensorData.xlSensors.SensorData1[i]);
+						graph.Series[i * 3 + 1].Add(sensorData.hexDataPacket.Index, sensorData.xlSensors.SensorData2[i]);
+						graph.Series[i * 3 + 2].Add(sensorData.hexDataPacket.Index, sensorData.xlSensors.SensorData3[i]);
+						graph.Series[12 + i].Add(sensorData.hexDataPacket.Index, Convert.ToDouble(sensorData.chartVal[i]) + (0.15 - i * 0.075));
 					}
 				}
 
 				for (int i = 0; i < 4 && i < graph.Series.Count; i++)
 				{
-					if (_showPressure)
+					if (ExtraSeriesVisible)
 					{
 						secondLine[i].Visible = sensorData.buttonsValue.Check[i];
 						secondLine[i].CustomVertAxis = customScale;
@@ -305,8 +305,8 @@ public sealed class SensorChartPanel : SensorChartBase
 
 				}
 			}
-			if (Checkbox())
-				lfpopup();
+			if (ShouldScroll())
+				ScrollToEnd();
 		}
 	}
 
@@ -323,14 +323,14 @@ public sealed class SensorChartPanel : SensorChartBase
 				graph.Series[i * 3].VertAxis = VerticalAxis.Right;
 				graph.Series[i * 3 + 1].VertAxis = VerticalAxis.Right;
 				graph.Series[i * 3 + 2].VertAxis = VerticalAxis.Right;
-				graph.Series[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", defaultFormat) + " (" + (i + 1).ToString() + ")";
+				graph.Series[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", Language) + " (" + (i + 1).ToString() + ")";
 			}
 			else
 			{
 				graph.Series[i * 3].VertAxis = VerticalAxis.Left;
 				graph.Series[i * 3 + 1].VertAxis = VerticalAxis.Left;
 				graph.Series[i * 3 + 2].VertAxis = VerticalAxis.Left;
-				graph.Series[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", defaultFormat) + " (" + (i + 1).ToString() + ")";
+				graph.Series[i * 3].Title = translations.GetValue("properties_data", "sensor" + (i + 1).ToString() + "Format", Language) + " (" + (i + 1).ToString() + ")";
 			}				
 		}
 	}

@@ -39,9 +39,9 @@ internal sealed class FileReplay
         next = (next + 1) % lines.Length;
         pending = parse(fields);
         pending.hexDataPacket = new HexDataPacket();
-        pending.hexDataPacket.interval = int.Parse(fields[0], CultureInfo.InvariantCulture);
-        pending.hexDataPacket.samples = int.Parse(fields[1], CultureInfo.InvariantCulture);
-        timer.Interval = Math.Max(1, pending.hexDataPacket.interval);
+        pending.hexDataPacket.IntervalMs = int.Parse(fields[0], CultureInfo.InvariantCulture);
+        pending.hexDataPacket.Index = int.Parse(fields[1], CultureInfo.InvariantCulture);
+        timer.Interval = Math.Max(1, pending.hexDataPacket.IntervalMs);
         timer.Start();
     }
 

@@ -21,7 +21,7 @@ public class SensorChartPanelTests
         panel.cal = Host.Settings;
         panel.calProps = new TranslationSource(Host.TempFile(settings));
         panel.translations = Host.Texts;
-        panel.defaultFormat = "en";
+        panel.Language = "en";
         panel.ApplyChartTheme();
         return panel;
     }
@@ -30,8 +30,8 @@ public class SensorChartPanelTests
     {
         ExportHexPacketData packet = new ExportHexPacketData();
         packet.hexDataPacket = new Teltelio.HexDataPacket();
-        packet.hexDataPacket.interval = 250;
-        packet.hexDataPacket.samples = samples;
+        packet.hexDataPacket.IntervalMs = 250;
+        packet.hexDataPacket.Index = samples;
         packet.xlSensors.SensorData1 = new double[] { 1, 2, 3, 4 };
         packet.xlSensors.SensorData2 = new double[] { 1.5, 2.5, 3.5, 4.5 };
         packet.xlSensors.SensorData3 = new double[] { 0.5, 1.5, 2.5, 3.5 };
@@ -90,7 +90,7 @@ public class SensorChartPanelTests
     public void InSampleCountModeTheXIsTheSampleNumberAndShownStepLinesFollowTheCheckFlags()
     {
         SensorChartPanel panel = ThemedPanel();
-        panel._graphUseDefaultTimeScale = true;
+        panel.UsePacketIndex = true;
         panel.DispatchSensorData(Packet(7));
         Assert.Equal(7.0, panel.graph.Series[0].Points[0].X);
         Assert.Equal(7.0, panel.graph.Series[15].Points[0].X);

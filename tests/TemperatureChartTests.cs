@@ -17,8 +17,8 @@ public class TemperatureChartTests
     {
         SensorSample sample = new SensorSample();
         sample.hexDataPacket = new Teltelio.HexDataPacket();
-        sample.hexDataPacket.interval = 250;
-        sample.hexDataPacket.samples = index;
+        sample.hexDataPacket.IntervalMs = 250;
+        sample.hexDataPacket.Index = index;
         sample.Temperature = temperature;
         return sample;
     }
