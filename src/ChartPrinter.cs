@@ -46,8 +46,8 @@ public sealed class ChartPrinter
     private void OnPrintPage(object sender, PrintPageEventArgs e)
     {
         e.Graphics.Clip = new Region(e.MarginBounds);
-        float left = (float)e.MarginBounds.Left;
-        float top = (float)e.MarginBounds.Top;
+        float left = e.MarginBounds.Left;
+        float top = e.MarginBounds.Top;
         // The image is drawn only on the first page; the counter resets once the layout reports
         // all text drawn, so a later print starts with the image again.
         if ((this.pageCounter++ == 0) && (this.chartImage != null))
@@ -55,7 +55,7 @@ public sealed class ChartPrinter
             e.Graphics.DrawImage(this.chartImage, left, top);
             top += this.chartImage.Height + 30;
         }
-        System.Drawing.RectangleF layoutRectangle = System.Drawing.RectangleF.FromLTRB(left, top, (float)e.MarginBounds.Right, (float)e.MarginBounds.Bottom);
+        System.Drawing.RectangleF layoutRectangle = System.Drawing.RectangleF.FromLTRB(left, top, e.MarginBounds.Right, e.MarginBounds.Bottom);
         // Draw returns true when all remaining text fits; otherwise another page is requested and
         // drawing continues there.
         Graphics measurementGraphics = e.PageSettings.PrinterSettings.CreateMeasurementGraphics();

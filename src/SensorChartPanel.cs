@@ -9,7 +9,7 @@ using System.ComponentModel;
 /// </summary>
 public sealed class SensorChartPanel : SensorChartBase
 {
-	bool[] chartLinesVisivilities = new bool[] { true, false, false, false };
+	bool[] chartLinesVisibilities = new bool[] { true, false, false, false };
 	private LogFilesModel fpga;
 	Steema.TeeChart.Styles.FastLine[] firstLine = new Steema.TeeChart.Styles.FastLine[12];
 	Steema.TeeChart.Styles.FastLine[] secondLine = new Steema.TeeChart.Styles.FastLine[4];
@@ -246,7 +246,7 @@ public sealed class SensorChartPanel : SensorChartBase
 		graph.Axes.Right.Increment = 1;
 		graph.Axes.Left.Increment = 1;
 		
-		SetSeriesVisible(chartLinesVisivilities);
+		SetSeriesVisible(chartLinesVisibilities);
 
         SeriesReady = true;
         sensorsCbx.Enabled = true;
